@@ -1,0 +1,194 @@
+// Stand-in for the Unity engine, not Unity itself: the object model that the game's scripts use.
+// A parent only hides its children; positions are not relative to it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+
+        public string name { get; set; }
+
+        public static implicit operator bool(Object obj)
+        {
+            return !ReferenceEquals(obj, null) && !obj.destroyed;
+        }
+
+        /// <summary>
+        /// Clones a GameObject and copies of its components into the scene, named "name(Clone)".
+        /// </summary>
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            GameObject source = (GameObject)(Object)original;
+            GameObject clone = new GameObject(source.name + "(Clone)") { tag = source.tag };
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
+            clone.transform.localScale = source.transform.localScale;
+            foreach (Component component in source.components.Skip(1))
+            {
+                clone.Add(component.Copy());
+            }
+            return (T)(Object)clone;
+        }
+
+        public static void Destroy(Object obj, float t = 0)
+        {
+            Engine.destroyAt.Add((obj, Time.time + t));
+        }
+
+        internal virtual void Kill()
+        {
+            destroyed = true;
+        }
+    }
+
+    public class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool inScene = true;
+        public string tag = "Untagged";
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            Add(new Transform());
+            Engine.objects.Add(this);
+        }
+
+        public Transform transform => (Transform)components[0];
+
+        public bool activeSelf { get; private set; } = true;
+
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        internal bool running => inScene && !destroyed && activeInHierarchy;
+
+        public void SetActive(bool value)
+        {
+            activeSelf = value;
+        }
+
+        public T GetComponent<T>()
+        {
+            return components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
+        public T AddComponent<T>() where T : Component, new()
+        {
+            return (T)Add(new T());
+        }
+
+        internal Component Add(Component component)
+        {
+            component.gameObject = this;
+            components.Add(component);
+            if (running)
+            {
+                Engine.Call(component, "Awake");
+            }
+            return component;
+        }
+
+        /// <summary>
+        /// Calls the method of that name on every component that has one.
+        /// </summary>
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component component in components.ToArray())
+            {
+                Engine.Call(component, methodName, value);
+            }
+        }
+
+        /// <summary>
+        /// The first active object of the scene with that name, or null.
+        /// </summary>
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        }
+
+        internal override void Kill()
+        {
+            Engine.objects.Remove(this);
+            base.Kill();
+            components.ForEach(c => c.Kill());
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+
+        public Transform transform => gameObject.transform;
+
+        public string tag => gameObject.tag;
+
+        public T GetComponent<T>()
+        {
+            return gameObject.GetComponent<T>();
+        }
+
+        internal virtual Component Copy()
+        {
+            return (Component)MemberwiseClone();
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled { get; set; } = true;
+
+        internal bool running => enabled && gameObject.running;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+        internal List<Routine> routines = new List<Routine>();
+
+        /// <summary>
+        /// Runs the routine to its first yield; the engine's loop resumes it from then on.
+        /// </summary>
+        public void StartCoroutine(IEnumerator routine)
+        {
+            Routine started = new Routine { routine = routine };
+            routines.Add(started);
+            Engine.Resume(this, started);
+        }
+
+        public static void print(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        internal override Component Copy()
+        {
+            MonoBehaviour copy = (MonoBehaviour)base.Copy();
+            copy.started = false;
+            copy.routines = new List<Routine>();
+            return copy;
+        }
+    }
+
+    public class Transform : Component
+    {
+        public Vector3 position { get; set; }
+        public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
+        public Quaternion rotation { get; set; } = Quaternion.identity;
+        public Transform parent { get; set; }
+
+        public Vector3 right => rotation * new Vector3(1, 0, 0);
+
+        public Vector3 up => rotation * new Vector3(0, 1, 0);
+    }
+}
