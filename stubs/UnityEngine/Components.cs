@@ -6,10 +6,7 @@ namespace UnityEngine
     {
         public float length { get; private set; }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, length = (float)lengthSamples / frequency };
-        }
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, length = (float)lengthSamples / frequency };
     }
 
     public class AudioSource : Behaviour
@@ -21,9 +18,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1;
 
-        /// <summary>
-        /// Since Play(): for the clip's length, or on and on when it loops.
-        /// </summary>
+        // Since Play(): for the clip's length, or on and on when it loops.
         public bool isPlaying => played && clip != null && (loop || Time.time < playedAt + clip.length);
 
         public void Play()
@@ -56,9 +51,7 @@ namespace UnityEngine
         public Vector2 size { get; set; }
     }
 
-    /// <summary>
-    /// Mass 1 and no gravity: a force adds to the velocity, which the frame loop moves the transform by.
-    /// </summary>
+    // Mass 1, no gravity: a force adds to the velocity, which the frame loop moves the transform by.
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }

@@ -13,39 +13,27 @@ namespace UnityEngine
         public const float FrameTime = 1f / 60f;
         const float Tolerance = 1e-4f;
 
-        internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<(Object obj, float time)> destroyAt = new List<(Object, float)>();
+        public static readonly List<GameObject> Objects = new();
+        internal static readonly List<(Object obj, float time)> destroyAt = new();
         internal static string sceneToLoad;
 
-        /// <summary>
-        /// What builds each scene, by the name that SceneManager.LoadScene takes.
-        /// </summary>
-        public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-
-        /// <summary>
-        /// The value each input axis is held at.
-        /// </summary>
-        public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+        // What builds each scene, by its name; the value each input axis is held at.
+        public static readonly Dictionary<string, Action> Scenes = new();
+        public static readonly Dictionary<string, float> Axes = new();
 
         public static int Frame { get; private set; }
 
         public static string SceneName { get; private set; }
 
-        public static IReadOnlyList<GameObject> Objects => objects;
-
-        /// <summary>
-        /// Takes the object out of the scene, as a prefab that only Instantiate brings in.
-        /// </summary>
+        // Takes the object out of the scene: a prefab that only Instantiate brings in.
         public static GameObject Prefab(GameObject gameObject)
         {
-            objects.Remove(gameObject);
+            Objects.Remove(gameObject);
             gameObject.inScene = false;
             return gameObject;
         }
 
-        /// <summary>
-        /// Starts the program anew: time at zero, no axis held, then the scene of that name.
-        /// </summary>
+        // Starts the program anew: time at zero, no axis held.
         public static void Start(string scene)
         {
             Frame = 0;
@@ -53,9 +41,9 @@ namespace UnityEngine
             Load(scene);
         }
 
-        public static void Load(string scene)
+        static void Load(string scene)
         {
-            foreach (GameObject gameObject in objects.ToArray())
+            foreach (GameObject gameObject in Objects.ToArray())
             {
                 gameObject.Kill();
             }
@@ -74,7 +62,8 @@ namespace UnityEngine
             }
         }
 
-        public static void Step()
+        // One frame; what the host hands in (a touch, a click) comes after the physics step.
+        public static void Step(Action events = null)
         {
             Frame++;
             MonoBehaviour[] behaviours = Running<MonoBehaviour>();
@@ -88,6 +77,7 @@ namespace UnityEngine
             {
                 body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * FrameTime;
             }
+            events?.Invoke();
             Send(behaviours, "Update");
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.running && b.started))
             {
@@ -113,10 +103,7 @@ namespace UnityEngine
             }
         }
 
-        static T[] Running<T>()
-        {
-            return objects.Where(o => o.running).SelectMany(o => o.components.OfType<T>()).ToArray();
-        }
+        static T[] Running<T>() => Objects.Where(o => o.running).SelectMany(o => o.components.OfType<T>()).ToArray();
 
         static void Send(MonoBehaviour[] behaviours, string method)
         {

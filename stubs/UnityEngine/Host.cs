@@ -9,18 +9,13 @@ namespace UnityEngine
 {
     public static class GUI
     {
-        /// <summary>
-        /// What DrawTexture drew in the last frame, and at which alpha of GUI.color.
-        /// </summary>
-        public static readonly List<(Texture texture, float alpha)> Drawn = new List<(Texture, float)>();
+        // What DrawTexture drew in the last frame, and at which alpha of GUI.color.
+        public static readonly List<(Texture texture, float alpha)> Drawn = new();
 
         public static Color color { get; set; } = Color.white;
         public static int depth { get; set; }
 
-        public static void DrawTexture(Rect position, Texture image)
-        {
-            Drawn.Add((image, color.a));
-        }
+        public static void DrawTexture(Rect position, Texture image) => Drawn.Add((image, color.a));
     }
 
     public static class Screen
@@ -36,29 +31,17 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static float GetAxis(string axisName)
-        {
-            return Engine.Axes.TryGetValue(axisName, out float value) ? value : 0;
-        }
+        public static float GetAxis(string axisName) => Engine.Axes.TryGetValue(axisName, out float value) ? value : 0;
     }
 
-    /// <summary>
-    /// Kept in a plain text file, one key=value a line: the file that PLAYERPREFS_FILE names, else
-    /// playerprefs.txt in the current folder.
-    /// </summary>
+    // One key=value a line in the file that PLAYERPREFS_FILE names, else playerprefs.txt here.
     public static class PlayerPrefs
     {
         static string path => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt";
 
-        static Dictionary<string, string> Read()
-        {
-            return File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
-        }
+        static Dictionary<string, string> Read() => File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1]) : new();
 
-        public static int GetInt(string key)
-        {
-            return Read().TryGetValue(key, out string value) ? int.Parse(value) : 0;
-        }
+        public static int GetInt(string key) => Read().TryGetValue(key, out string value) ? int.Parse(value) : 0;
 
         public static void SetInt(string key, int value)
         {
@@ -72,10 +55,7 @@ namespace UnityEngine
     {
         public static event Action quitting;
 
-        public static void Quit()
-        {
-            quitting?.Invoke();
-        }
+        public static void Quit() => quitting?.Invoke();
     }
 }
 
@@ -83,9 +63,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>
-        /// Loads the scene at the end of the frame; an unknown name is said on the console.
-        /// </summary>
+        // Loads the scene at the end of the frame; an unknown name is said on the console.
         public static void LoadScene(string sceneName)
         {
             if (Engine.Scenes.ContainsKey(sceneName))

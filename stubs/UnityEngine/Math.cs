@@ -11,12 +11,7 @@ namespace UnityEngine
         public float y;
         public float z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+        public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
         public static Vector3 left => new Vector3(-1, 0, 0);
 
@@ -34,11 +29,7 @@ namespace UnityEngine
         public float x;
         public float y;
 
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
+        public Vector2(float x, float y) => (this.x, this.y) = (x, y);
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
@@ -52,19 +43,11 @@ namespace UnityEngine
         public float z;
         public float w;
 
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
+        public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
-        /// <summary>
-        /// Degrees about z, then x, then y.
-        /// </summary>
+        // Degrees about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z)
         {
             return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
@@ -100,30 +83,15 @@ namespace UnityEngine
         public float b;
         public float a;
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+        public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
 
         public static Color white => new Color(1, 1, 1, 1);
     }
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -131,40 +99,20 @@ namespace UnityEngine
     {
         public const float Deg2Rad = MathF.PI / 180;
 
-        public static float Repeat(float t, float length)
-        {
-            return Math.Clamp(t - MathF.Floor(t / length) * length, 0, length);
-        }
+        public static float Repeat(float t, float length) => Math.Clamp(t - MathF.Floor(t / length) * length, 0, length);
 
-        public static float Clamp01(float value)
-        {
-            return Math.Clamp(value, 0, 1);
-        }
+        public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
     }
 
     public static class Random
     {
         static System.Random generator = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        public static void InitState(int seed) => generator = new System.Random(seed);
 
-        /// <summary>
-        /// A float from min to max, both ends included.
-        /// </summary>
-        public static float Range(float min, float max)
-        {
-            return min + (max - min) * generator.Next(0, (1 << 24) + 1) / (1 << 24);
-        }
+        // Floats from min to max, both included; ints from min up to max, max excluded.
+        public static float Range(float min, float max) => min + (max - min) * generator.Next(0, (1 << 24) + 1) / (1 << 24);
 
-        /// <summary>
-        /// An int from min up to max, max excluded.
-        /// </summary>
-        public static int Range(int min, int max)
-        {
-            return min < max ? generator.Next(min, max) : min;
-        }
+        public static int Range(int min, int max) => min < max ? generator.Next(min, max) : min;
     }
 }

@@ -13,14 +13,8 @@ namespace UnityEngine
 
         public string name { get; set; }
 
-        public static implicit operator bool(Object obj)
-        {
-            return !ReferenceEquals(obj, null) && !obj.destroyed;
-        }
+        public static implicit operator bool(Object obj) => !ReferenceEquals(obj, null) && !obj.destroyed;
 
-        /// <summary>
-        /// Clones a GameObject and copies of its components into the scene, named "name(Clone)".
-        /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = (GameObject)(Object)original;
@@ -35,20 +29,14 @@ namespace UnityEngine
             return (T)(Object)clone;
         }
 
-        public static void Destroy(Object obj, float t = 0)
-        {
-            Engine.destroyAt.Add((obj, Time.time + t));
-        }
+        public static void Destroy(Object obj, float t = 0) => Engine.destroyAt.Add((obj, Time.time + t));
 
-        internal virtual void Kill()
-        {
-            destroyed = true;
-        }
+        internal virtual void Kill() => destroyed = true;
     }
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         internal bool inScene = true;
         public string tag = "Untagged";
 
@@ -56,7 +44,7 @@ namespace UnityEngine
         {
             this.name = name;
             Add(new Transform());
-            Engine.objects.Add(this);
+            Engine.Objects.Add(this);
         }
 
         public Transform transform => (Transform)components[0];
@@ -67,25 +55,13 @@ namespace UnityEngine
 
         internal bool running => inScene && !destroyed && activeInHierarchy;
 
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
+        public void SetActive(bool value) => activeSelf = value;
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T[] GetComponents<T>()
-        {
-            return components.OfType<T>().ToArray();
-        }
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public T AddComponent<T>() where T : Component, new()
-        {
-            return (T)Add(new T());
-        }
+        public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
 
         internal Component Add(Component component)
         {
@@ -98,9 +74,6 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>
-        /// Calls the method of that name on every component that has one.
-        /// </summary>
         public void SendMessage(string methodName, object value)
         {
             foreach (Component component in components.ToArray())
@@ -109,17 +82,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// The first active object of the scene with that name, or null.
-        /// </summary>
-        public static GameObject Find(string name)
-        {
-            return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-        }
+        public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
         internal override void Kill()
         {
-            Engine.objects.Remove(this);
+            Engine.Objects.Remove(this);
             base.Kill();
             components.ForEach(c => c.Kill());
         }
@@ -133,15 +100,9 @@ namespace UnityEngine
 
         public string tag => gameObject.tag;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal virtual Component Copy()
-        {
-            return (Component)MemberwiseClone();
-        }
+        internal virtual Component Copy() => (Component)MemberwiseClone();
     }
 
     public class Behaviour : Component
@@ -154,11 +115,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        internal List<Routine> routines = new List<Routine>();
+        internal List<Routine> routines = new();
 
-        /// <summary>
-        /// Runs the routine to its first yield; the engine's loop resumes it from then on.
-        /// </summary>
+        // Runs to the first yield; the frame loop resumes it from then on.
         public void StartCoroutine(IEnumerator routine)
         {
             Routine started = new Routine { routine = routine };
@@ -166,16 +125,13 @@ namespace UnityEngine
             Engine.Resume(this, started);
         }
 
-        public static void print(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static void print(object message) => Console.WriteLine(message);
 
         internal override Component Copy()
         {
             MonoBehaviour copy = (MonoBehaviour)base.Copy();
             copy.started = false;
-            copy.routines = new List<Routine>();
+            copy.routines = new();
             return copy;
         }
     }
