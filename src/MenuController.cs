@@ -158,13 +158,14 @@ public class MenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only hides the credits panel; the controls and play panels are left as they are.
+    /// Hides the credits and controls panels; the play panel is left as it is.
     /// </summary>
     public void Back()
     {   
         mainMenu.SetActive(true);
         mainMenuImage.SetActive(true);    
         creditsMenu.SetActive(false);
+        controllerMenu.SetActive(false);
            
     }
 

@@ -63,6 +63,8 @@ public class SceneTests
         Assert.Equal((true, true, false), (menu.mainMenu.activeSelf, menu.mainMenuImage.activeSelf, menu.creditsMenu.activeSelf));
         Command("click ControlsMenu");
         Assert.Equal((false, true), (menu.mainMenu.activeSelf, menu.controllerMenu.activeSelf));
+        Command("click Back");
+        Assert.Equal(new[] { "Main Menu", "Main Menu Image" }, new[] { menu.playMenu, menu.controllerMenu, menu.creditsMenu, menu.mainMenu, menu.mainMenuImage }.Where(p => p.activeSelf).Select(p => p.name));
     }
 
     [Fact]
