@@ -4,10 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Plays the engine's part: starts in the Menu scene and turns one typed command a line into frames
-/// and input for the scripts.
-/// </summary>
+// Plays the engine's part: starts in Menu and turns one typed command a line into frames and input.
 public static class Program
 {
     static readonly string[] buttons = { "PlayMenu", "StoryAdvance", "ControlsMenu", "CreditsMenu", "Back", "Quit", "PlayAudio", "SetAccessibility" };

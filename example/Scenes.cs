@@ -3,10 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Lays out the Menu and Game scenes in code, as the engine would load them from its scene files.
-/// Art is blank placeholders named by their role.
-/// </summary>
+// Lays out the Menu and Game scenes in code, as the engine loads its scene files; art is blank.
 public static class Scenes
 {
     public static void Register()

@@ -6,9 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// Each job through the scenes as the example lays them out, driven by the example's own commands.
-/// </summary>
+// Each job through the scenes as the example lays them out, driven by the example's own commands.
 public class SceneTests
 {
     static readonly string prefs = Path.Combine(Path.GetTempPath(), "bubble-flight-test-prefs.txt");

@@ -4,9 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Scripts that need no more of a scene than the object they sit on.
-/// </summary>
+// Scripts that need no more of a scene than the object they sit on.
 public class ScriptTests
 {
     public ScriptTests()
