@@ -47,7 +47,7 @@ public static class Program
                     Console.WriteLine("There is no button " + words[1] + " here.");
                     return;
                 }
-                Engine.Step(() => typeof(MenuController).GetMethod(words[1]).Invoke(menu, null));
+                Engine.Step(() => menu.gameObject.SendMessage(words[1], null));
                 return;
             case "wind" when player != null:
                 Engine.Step(() => player.SendMessage("OnParticleCollision", wind));
