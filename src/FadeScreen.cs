@@ -40,9 +40,12 @@ public class FadeScreen : MonoBehaviour
     {
         if (startFade)
         {
-            // fadeDir is -1, so alpha only falls; at fadespeed 0.5 it goes from 1 to 0 in about
-            // two seconds.
-            alpha += fadeDir * fadespeed * Time.deltaTime;
+            // fadeDir is -1, so alpha only falls, once a frame on the repaint pass; at fadespeed 0.5
+            // it goes from 1 to 0 in about two seconds.
+            if (Event.current.type == EventType.Repaint)
+            {
+                alpha += fadeDir * fadespeed * Time.deltaTime;
+            }
             alpha = Mathf.Clamp01(alpha);
 
             Color newColor = GUI.color;

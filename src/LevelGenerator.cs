@@ -26,12 +26,12 @@ public class LevelGenerator : MonoBehaviour
         // Clamps the next height to the -80..0 band so the walk cannot drift off screen.
         if (rand + lastSpawn < -80)
         {
-            lastSpawn = -80;
+            lastSpawn = -80 - rand;
         }
 
         if (rand + lastSpawn > 0)
         {
-            lastSpawn = 0;
+            lastSpawn = -rand;
         }
 
         GameObject go;

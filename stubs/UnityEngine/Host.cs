@@ -18,6 +18,15 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image) => Drawn.Add((image, color.a));
     }
 
+    // The event OnGUI is called for: the stand-in's one GUI pass a frame is the repaint.
+    public enum EventType { Repaint }
+
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public static class Screen
     {
         public static int width => 1920;
