@@ -26,7 +26,7 @@ public class MenuController : MonoBehaviour
     public Text textR;
     [SerializeField]
     private AudioSource audios;
-    private bool accessiblityEnabled = false;
+    private bool accessibilityEnabled = false;
 
     [SerializeField]
     private Image accessibilityButton;
@@ -39,8 +39,8 @@ public class MenuController : MonoBehaviour
         Cursor.visible = true;
         // Any stored value other than zero counts as enabled; a missing key reads as 0, which
         // means disabled.
-        accessiblityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
-        if (accessiblityEnabled)
+        accessibilityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
+        if (accessibilityEnabled)
         {
             // Sprite 1 marks enabled and sprite 0 disabled, so accessibilityButtons needs at least
             // two entries.
@@ -57,18 +57,18 @@ public class MenuController : MonoBehaviour
     /// </summary>
     public void SetAccessibility()
     {
-        if (!accessiblityEnabled)
+        if (!accessibilityEnabled)
         {
             PlayerPrefs.SetInt("accessible", 1);
             accessibilityButton.sprite = accessibilityButtons[1];
-            accessiblityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
+            accessibilityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
             
         }
         else
         {
             PlayerPrefs.SetInt("accessible", 0);
             accessibilityButton.sprite = accessibilityButtons[0];
-            accessiblityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
+            accessibilityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
             
         }
 

@@ -30,7 +30,7 @@ public class PlayerController : MonoBehaviour
     private GameObject accessibilityIcons;
     [SerializeField]
     private GameObject[] icons;
-    private bool accessiblityEnabled = false;
+    private bool accessibilityEnabled = false;
 
 
     // Use this for initialization
@@ -40,10 +40,10 @@ public class PlayerController : MonoBehaviour
         audios = gameObject.GetComponent<AudioSource>();
         sr = gameObject.GetComponent<SpriteRenderer>();
         // Same PlayerPrefs key and rule as the menu: nonzero means the direction icons are shown.
-        accessiblityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
+        accessibilityEnabled = PlayerPrefs.GetInt("accessible") == 0 ? false : true;
 
 
-        if (accessiblityEnabled)
+        if (accessibilityEnabled)
         {
             accessibilityIcons.SetActive(true);
         }
