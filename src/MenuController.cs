@@ -19,7 +19,7 @@ public class MenuController : MonoBehaviour
     /// Index into the story; it also selects the audio clip, so audioClips needs at least
     /// storyImages.Length + 1 entries.
     /// </summary>
-    int i=0;
+    int storyIndex=0;
     public AudioClip[] audioClips;
     public AudioSource audioSource;
     public Text textL;
@@ -80,8 +80,8 @@ public class MenuController : MonoBehaviour
         mainMenu.SetActive(false);
         mainMenuImage.SetActive(false);
         playMenu.SetActive(true);
-        // Plays the clip for the current slide; on first entry i is 0.
-        audioSource.clip = audioClips[i];
+        // Plays the clip for the current slide; on first entry storyIndex is 0.
+        audioSource.clip = audioClips[storyIndex];
         audioSource.Play();
     }
 
@@ -91,23 +91,23 @@ public class MenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call shows slide i with clip i + 1 and its caption; once every slide has been shown it
-    /// loads the game.
+    /// Each call shows slide storyIndex with clip storyIndex + 1 and its caption; once every slide
+    /// has been shown it loads the game.
     /// </summary>
     public void StoryAdvance()
     {
-        if (i >= storyImages.Length)
+        if (storyIndex >= storyImages.Length)
         {
             StartGame();
         }
         else
         {
-            audioSource.clip = audioClips[i + 1];
+            audioSource.clip = audioClips[storyIndex + 1];
             audioSource.Play();
-            storyButton.GetComponent<Image>().sprite = storyImages[i];
+            storyButton.GetComponent<Image>().sprite = storyImages[storyIndex];
 
             // Captions exist only for slides 0 to 5; any later slide keeps the previous text.
-            switch (i)
+            switch (storyIndex)
             {
                 case 0:
                     textL.text = "The king loved to laugh, and more than anything";
@@ -135,7 +135,7 @@ public class MenuController : MonoBehaviour
                     break;
 
             }
-            i++;
+            storyIndex++;
         }
     }
             public void ControlsMenu()
