@@ -13,7 +13,7 @@ public class Spawner : MonoBehaviour
     float waitTime;
     float yRange;
     float floor;
-    int i = 0;
+    int itemIndex = 0;
     float moveSpeed;
     float sizeRange;
     float difficultyModifier;
@@ -38,16 +38,16 @@ public class Spawner : MonoBehaviour
     {
         waitTime = Random.Range(2f, 6f); //time
         // The int overload excludes the maximum, so every index of itemsToSpawn is possible.
-        i = Random.Range(0, itemsToSpawn.Length); //cocoon, worm, or sand
+        itemIndex = Random.Range(0, itemsToSpawn.Length); //cocoon, worm, or sand
 
-        yRange = Random.Range(-70f, 70f); ; //position
+        yRange = Random.Range(-70f, 70f); //position
         moveSpeed = Random.Range(-2, -.5f); //speed
         sizeRange = Random.Range(-25f, 25f); //size
 
-        difficultyModifier = pc.difficulty; //the difficulttty of our game
+        difficultyModifier = pc.difficulty; //the difficulty of our game
 
         // Counts non-zero picks; the tenth forces item 0 and resets the count.
-        if (i != 0) 
+        if (itemIndex != 0) 
         {
             helperCounter++;
             //helps predict randomize so no large amounts of worms and build up on top of each other
@@ -55,7 +55,7 @@ public class Spawner : MonoBehaviour
 
         if (helperCounter>=10)
         {
-            i = 0;
+            itemIndex = 0;
             helperCounter = 0;
         }
 
@@ -84,7 +84,7 @@ public class Spawner : MonoBehaviour
         //We create our gameobject that we are spawning
         GameObject go;
         // hardMode 1 spawns at x 150 and -1 at x -150.
-        go = Instantiate(itemsToSpawn[i], new Vector3(150 * hardMode, yRange, 0), Quaternion.identity);
+        go = Instantiate(itemsToSpawn[itemIndex], new Vector3(150 * hardMode, yRange, 0), Quaternion.identity);
         
         // A negative hardMode flips the velocity so the object still moves toward the player.
         moveSpeed = moveSpeed * hardMode; //rungs and worms are set to fly towards the player.
