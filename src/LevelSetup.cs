@@ -45,7 +45,7 @@ public class LevelSetup : MonoBehaviour
 
 
     /*
-    * This coroutine waits the duration of the audio clip and then re-runs the start funciton to randomize the backgrounds and music.
+    * This coroutine waits the duration of the audio clip and then re-runs the start function to randomize the backgrounds and music.
     */
     IEnumerator ResetLevel()
     {
